@@ -9,7 +9,7 @@ using Xunit;
 
 public class PlayAreaTests
 {
-	public static void ResetGlobalVar()
+	internal static void ResetGlobalVar()
 	{
 		GlobalVar.healtBar = 100;
 		GlobalVar.comboBox = GlobalVar.maxCombo = GlobalVar.coolTone = GlobalVar.goodTone = GlobalVar.badTone = GlobalVar.missTone = GlobalVar.countCombo = GlobalVar.countPlay = 0;
