@@ -234,7 +234,9 @@ public class GamePlay : MonoBehaviour
 
 	public void GameResume()
 	{
-		GetComponent<AudioSource>().Play();
+		// Before the delayed start the song is left to Update, so it starts once and on time.
+		if (soundPlayed)
+			GetComponent<AudioSource>().Play();
 		BG_Paused.SetActive(false);
 		admobBanner.GetComponent<AdMobBanner>().HideBanner();
 		foreach (GameObject wayang in WayangOrang)

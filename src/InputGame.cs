@@ -24,13 +24,14 @@ public class InputGame : MonoBehaviour {
 
     public void AddButton()
     {
-        if (mIndex < GlobalVar.songByte.Length)
+        if (mIndex >= GlobalVar.songByte.Length)
         {
-            // Each tick stores the lanes gathered since the last tick as one row, then clears
-            // them; once the array is full, further input is dropped.
-            GlobalVar.songByte[mIndex] = GlobalVar.holder;
-            mIndex++;
+            // Once the array is full it grows by one row, so a song of any length is kept.
+            System.Array.Resize(ref GlobalVar.songByte, mIndex + 1);
         }
+        // Each tick stores the lanes gathered since the last tick as one row, then clears them.
+        GlobalVar.songByte[mIndex] = GlobalVar.holder;
+        mIndex++;
         GlobalVar.holder = 0;
 
         GlobalVar.songString = GeInputText();
@@ -44,7 +45,8 @@ public class InputGame : MonoBehaviour {
         string resultInputCode = string.Empty;
         for (int i = 0; i < mIndex; i++)
         {
-            // Values are joined without separators, so rows such as 1,2 and 12 give the same text.
+            // Values are joined with commas, so rows such as 1,2 and 12 give different texts.
+            if (i > 0) resultInputCode += ",";
             resultInputCode += GlobalVar.songByte[i].ToString();
         }
         return resultInputCode;

@@ -18,22 +18,22 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void InputGameRecordsTheLanesOfEachRowUntilFull()
+	public void InputGameRecordsTheLanesOfEachRow()
 	{
 		GlobalVar.holder = 8;
 		Run(new GameObject("Recorder").AddComponent<InputGame>());
-		foreach (byte lanes in new byte[] { 5, 2, 15 })
+		foreach (byte lanes in new byte[] { 5, 2, 15, 1 })
 		{
 			GlobalVar.holder = lanes;
 			Host.Frame(0.2f);
 			Assert.Equal(lanes, GlobalVar.holder);
 			Host.Frame(0.2f);
 		}
-		GlobalVar.holder = 1;
+		GlobalVar.holder = 2;
 		Host.Frame(0.2f);
 		Host.Frame(0.2f);
-		Assert.Equal(new byte[] { 8, 5, 2, 15 }, GlobalVar.songByte);
-		Assert.Equal("85215", GlobalVar.songString);
+		Assert.Equal(new byte[] { 8, 5, 2, 15, 1, 2 }, GlobalVar.songByte);
+		Assert.Equal("8,5,2,15,1,2", GlobalVar.songString);
 	}
 
 	[Fact]
