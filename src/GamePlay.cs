@@ -101,45 +101,45 @@ public class GamePlay : MonoBehaviour
 		// New rows spawn 8 units above the current scroll offset, so with far at 13.9 row 20
 		// appears at y = 8 + 13.9 - 13.9 = 8.
 		Vector3 pos = new Vector3(0, 8+index*0.695f-far, 0);
-		byte ngentong = GlobalVar.songByte[index];
+		byte lanes = GlobalVar.songByte[index];
 
 		// Each byte is a bit mask of lanes, so one row can spawn up to four bits sharing the same
 		// height; a value of 0 is an empty row.
-		if (ngentong > 0)
+		if (lanes > 0)
 		{
-			if((ngentong & 8) > 0)
+			if((lanes & 8) > 0)
 			{
-				GameObject newRight;
-				newRight = CreateBit();
+				GameObject newBit;
+				newBit = CreateBit();
 				pos.x = -2.2f;
-				newRight.transform.position = pos;
+				newBit.transform.position = pos;
 				// The name carries the row index and lane number, from 4 at x = -2.2 up to 1 at x
 				// = 2.3.
-				newRight.name = "Bit_"+index+"_4";
+				newBit.name = "Bit_"+index+"_4";
 			}
-			if((ngentong & 4) > 0)
+			if((lanes & 4) > 0)
 			{
-				GameObject newBottom;
-				newBottom = CreateBit();
+				GameObject newBit;
+				newBit = CreateBit();
 				pos.x = -0.7f;
-				newBottom.transform.position = pos;
-				newBottom.name = "Bit_"+index+"_3";
+				newBit.transform.position = pos;
+				newBit.name = "Bit_"+index+"_3";
 			}
-			if((ngentong & 2) > 0)
+			if((lanes & 2) > 0)
 			{
-				GameObject newUp;
-				newUp = CreateBit();
+				GameObject newBit;
+				newBit = CreateBit();
 				pos.x = 0.8f;
-				newUp.transform.position = pos;
-				newUp.name = "Bit_"+index+"_2";
+				newBit.transform.position = pos;
+				newBit.name = "Bit_"+index+"_2";
 			}
-			if((ngentong & 1) > 0)
+			if((lanes & 1) > 0)
 			{
-				GameObject newLeft;
-				newLeft = CreateBit();
+				GameObject newBit;
+				newBit = CreateBit();
 				pos.x = 2.3f;
-				newLeft.transform.position = pos;
-				newLeft.name = "Bit_"+index+"_1";
+				newBit.transform.position = pos;
+				newBit.name = "Bit_"+index+"_1";
 			}
 		}
 	}
