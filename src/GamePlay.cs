@@ -246,15 +246,15 @@ public class GamePlay : MonoBehaviour
 		GameObject personWayang = GameObject.FindGameObjectWithTag("Wayang");
 		personWayang.GetComponent<Animator>().enabled = true;
 		GameObject[] btnClick = GameObject.FindGameObjectsWithTag("hit");
-		foreach (GameObject oneshot in btnClick)
+		foreach (GameObject hitButton in btnClick)
 		{
-			oneshot.GetComponentInChildren<SpriteRenderer>().enabled=true;
+			hitButton.GetComponentInChildren<SpriteRenderer>().enabled=true;
 		}
 		// buttongone is filled by BackBtnGone, which GamePaused calls, so a resume must follow a
 		// pause.
-		foreach (GameObject oneShot in buttongone)
+		foreach (GameObject backButton in buttongone)
 		{
-			oneShot.SetActive(true);
+			backButton.SetActive(true);
 		}
 	}
 
@@ -488,14 +488,14 @@ public class GamePlay : MonoBehaviour
 		// The found buttons are kept so GameResume can reactivate them, since inactive objects
 		// cannot be found by tag.
 		buttongone = GameObject.FindGameObjectsWithTag("BackButton");
-		foreach (GameObject oneShot in buttongone)
+		foreach (GameObject backButton in buttongone)
 		{
-			oneShot.SetActive(false);
+			backButton.SetActive(false);
 		}
 		GameObject[] btnClick = GameObject.FindGameObjectsWithTag("hit");
-		foreach (GameObject oneshot in btnClick)
+		foreach (GameObject hitButton in btnClick)
 		{
-			oneshot.GetComponentInChildren<SpriteRenderer>().enabled=false;
+			hitButton.GetComponentInChildren<SpriteRenderer>().enabled=false;
 		}
 	}
 
