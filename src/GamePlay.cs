@@ -57,7 +57,7 @@ public class GamePlay : MonoBehaviour
 		// pooled objects die with the scene.
 		unusedBits = new Stack();
 		// Allows the scroll to run past the last note row: each row sits 0.695 units apart, so 100
-		// rows end at 84.5 units and play finishes at 84.5.
+		// rows end at 69.5 units and play finishes at 84.5.
 		finish = GlobalVar.songByte.Length * 0.695f + 15; 
 		GetComponent<AudioSource>().clip = GlobalVar.curSong;
 		
